@@ -1,0 +1,1 @@
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="CheckRefreshed.ascx.cs" Inherits="Web.CheckRefreshed" %>
