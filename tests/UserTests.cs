@@ -52,8 +52,9 @@ public class UserTests
         Assert.Contains(first, Get());
         page = Post(page, "lbtnDel", ("chkSelect", Id(page, first)), ("chkSelect", Id(page, second)));
         Assert.Contains("alert('删除成功!')", page);
-        Assert.DoesNotContain(first, Get());
-        Assert.DoesNotContain(second, Get());
+        string list = Get();
+        Assert.DoesNotContain(first, list);
+        Assert.DoesNotContain(second, list);
     }
 
     [Fact]
