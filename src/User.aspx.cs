@@ -106,7 +106,7 @@ namespace Web
         {
             string jsString = @"<Script language='JavaScript'>
                     alert('" + message + @"');</Script>";
-            Page.ClientScript.RegisterStartupScript(this.Page.GetType(), "alert", jsString);
+            Page.ClientScript.RegisterStartupScript(this.Page.GetType(), message, jsString);
         }
     }
 }

@@ -50,8 +50,10 @@ public class UserTests
         string page = Post(Add(Add(Get(), first), second), "lbtnDel");
         Assert.Contains("alert('请选择要删除的选项!')", page);
         Assert.Contains(first, Get());
-        page = Post(page, "lbtnDel", ("chkSelect", Id(page, first)), ("chkSelect", Id(page, second)));
+        Post(Get(), "lbtnDel", ("chkSelect", Id(page, first)));
+        page = Post(page, "lbtnDel", ("chkSelect", Id(page, second)), ("chkSelect", Id(page, first)));
         Assert.Contains("alert('删除成功!')", page);
+        Assert.Contains("alert('删除失败!')", page);
         string list = Get();
         Assert.DoesNotContain(first, list);
         Assert.DoesNotContain(second, list);
