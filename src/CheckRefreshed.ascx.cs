@@ -10,8 +10,8 @@ namespace Web
 {
     public partial class CheckRefreshed : System.Web.UI.UserControl
     {
-        private bool? _flag;
-        private string _num;
+        private bool? _isRefreshed;
+        private string _token;
         protected void Page_Load(object sender, EventArgs e)
         {
 
@@ -20,18 +20,18 @@ namespace Web
         {
             get
             {
-                if (_flag.HasValue)
+                if (_isRefreshed.HasValue)
                 {
-                    return _flag.Value;
+                    return _isRefreshed.Value;
                 }
                 else
                 {
-                    _flag = Cache[Num] != null;
-                    return _flag.Value;
+                    _isRefreshed = Cache[Token] != null;
+                    return _isRefreshed.Value;
                 }
             }
         }
-        private String Num
+        private String Token
         {
             get
             {
@@ -50,12 +50,12 @@ namespace Web
         protected void Page_PreRender(object sender, EventArgs e)
         {
             this.Page.Unload += new EventHandler(Page_Unload);
-            _num = Num;
-            Num = Guid.NewGuid().ToString();
+            _token = Token;
+            Token = Guid.NewGuid().ToString();
         }
         void Page_Unload(object sender, EventArgs e)
         {
-            Cache[_num] = 1;
+            Cache[_token] = 1;
         }
     }
 }
