@@ -33,7 +33,7 @@ namespace Web
             if (!CheckRefreshed1.isRefreshed)
             {
                 string ids = Request.Form["chkSelect"];
-                if (ids != null && ids.ToString().Length > 0)
+                if (ids != null && ids.Length > 0)
                 {
                     UserInfoBLL userInfoBll = new UserInfoBLL();
                     string[] idsarr = ids.Split(',');
